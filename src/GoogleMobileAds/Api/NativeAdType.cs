@@ -1,0 +1,13 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// CustomTemplate is the only member, so it is also the default value.
+    /// </summary>
+    public enum NativeAdType
+    {
+        /// <Summary>
+        /// Custom templates with non-image assets only.
+        /// </Summary>
+        CustomTemplate,
+    };
+}

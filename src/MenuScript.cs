@@ -152,6 +152,8 @@ public class MenuScript : MonoBehaviour {
         }
         else
         {
+            // Level 0 is the only level open while level 1 is locked.
+            GameUtils.CurrentLevel = 0;
             SceneManager.LoadScene("gamescreen");            
         }
     }

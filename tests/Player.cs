@@ -48,6 +48,14 @@ public static class Player
         return output.ToString();
     }
 
+    /// <summary>
+    /// Reads the saved values back from the file, as a restart of Play does.
+    /// </summary>
+    public static void Restart()
+    {
+        PlayerPrefs.FilePath = PlayerPrefs.FilePath;
+    }
+
     public static T Find<T>(string name) where T : Component
     {
         return GameObject.Find(name)?.GetComponent<T>();

@@ -76,7 +76,7 @@ namespace UnityEngine
     /// </summary>
     public static class PlayerPrefs
     {
-        static string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "science-match", "prefs.txt");
+        static string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "science-match", "prefs.txt");
         static Dictionary<string, int> values;
 
         /// <summary>

@@ -161,7 +161,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void BackFromAGameOpensLevelSelectOnlyWhenLevelOneIsOpen()
+    public void GameBackButtonOpensTheMenuOnLevelSelectOnlyWhenLevelOneIsOpen()
     {
         Player.Start("gamescreen");
         Player.Run("press GoBackToMenu");

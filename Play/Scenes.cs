@@ -35,21 +35,22 @@ public static class Scenes
 
     public static void Register()
     {
-        Engine.scenes["menuscreen"] = WithInspector(MenuScreen);
-        Engine.scenes["gamescreen"] = WithInspector(GameScreen);
-        Engine.scenes["basics"] = WithInspector(() =>
+        Engine.scenes["menuscreen"] = Scene(MenuScreen);
+        Engine.scenes["gamescreen"] = Scene(GameScreen);
+        Engine.scenes["basics"] = Scene(() =>
         {
             Basics basics = Make("basics").AddComponent<Basics>();
             basics.cubeA = Make("cubeA", 0, 1).transform;
             basics.cubeB = Make("cubeB", 0, -1).transform;
         });
-        Engine.scenes["sequences"] = WithInspector(() => Make("sequences").AddComponent<Sequences>().target = Make("target").transform);
+        Engine.scenes["sequences"] = Scene(() => Make("sequences").AddComponent<Sequences>().target = Make("target").transform);
     }
 
     /// <summary>
-    /// The values set with the host's "set" go to every script of the scene with such a field.
+    /// Each scene has a camera; after the setup, the values set with the host's "set" go to every
+    /// script of the scene with such a field.
     /// </summary>
-    static Action WithInspector(Action setup)
+    static Action Scene(Action setup)
     {
         return () =>
         {

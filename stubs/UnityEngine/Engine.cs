@@ -80,7 +80,7 @@ namespace UnityEngine
             tweenUpdate?.Invoke();
             foreach (MonoBehaviour script in Scripts())
             {
-                if (started.Add(script))
+                if (script.gameObject.activeInHierarchy && started.Add(script))
                 {
                     Call(script, "Start");
                 }

@@ -127,9 +127,10 @@ public static class Host
             {
                 line += " sprite " + sprite.name;
             }
-            if (o.GetComponent<Text>() != null)
+            Text text = o.GetComponent<Text>();
+            if (text != null)
             {
-                line += " text \"" + o.GetComponent<Text>().text + "\"";
+                line += " text \"" + text.text + "\"";
             }
             Console.WriteLine(line);
         }

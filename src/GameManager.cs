@@ -69,6 +69,8 @@ public class GameManager : MonoBehaviour {
 
     private bool isGameOver;
 
+    private Coroutine hideDescripCoroutine;
+
     [SerializeField]
     private AudioClip[] cardClickSFXs;
     [SerializeField]
@@ -319,7 +321,10 @@ public class GameManager : MonoBehaviour {
         descriptionRectTransform.DOScaleY(1.0f, 0.35f).SetEase(Ease.OutBack).Play();
 
 
-        StartCoroutine(HideDescripAfterDelay(3.0f));
+        // A new description restarts the 3 s, so an earlier timer does not hide it early.
+        if (hideDescripCoroutine != null)
+            StopCoroutine(hideDescripCoroutine);
+        hideDescripCoroutine = StartCoroutine(HideDescripAfterDelay(3.0f));
     }
 
     IEnumerator HideDescripAfterDelay(float delay) {

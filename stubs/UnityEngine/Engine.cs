@@ -71,6 +71,11 @@ namespace UnityEngine
             }
         }
 
+        internal static void Stop(IEnumerator routine)
+        {
+            coroutines.RemoveAll(coroutine => coroutine.routine == routine);
+        }
+
         /// <summary>
         /// Runs one frame; returns whether a scene was loaded as it ended.
         /// </summary>
@@ -98,9 +103,8 @@ namespace UnityEngine
                 {
                     coroutines.Remove(coroutine);
                 }
-                else if (time >= coroutine.resumeAt)
+                else if (time >= coroutine.resumeAt && coroutines.Remove(coroutine))
                 {
-                    coroutines.Remove(coroutine);
                     Resume(coroutine.owner, coroutine.routine);
                 }
             }

@@ -111,9 +111,25 @@ namespace UnityEngine
         /// <summary>
         /// Runs the routine at once up to its first yield; the engine resumes it in later frames.
         /// </summary>
-        public void StartCoroutine(IEnumerator routine)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
             Engine.Resume(this, routine);
+            return new Coroutine(routine);
+        }
+
+        public void StopCoroutine(Coroutine coroutine)
+        {
+            Engine.Stop(coroutine.routine);
+        }
+    }
+
+    public class Coroutine
+    {
+        internal readonly IEnumerator routine;
+
+        internal Coroutine(IEnumerator routine)
+        {
+            this.routine = routine;
         }
     }
 

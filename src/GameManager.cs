@@ -393,12 +393,10 @@ public class GameManager : MonoBehaviour {
 
     IEnumerator ResetCards(float delay) {
 
-        {
-            yield return new WaitForSeconds(delay);
+        yield return new WaitForSeconds(delay);
 
-            card1.ResetCard();
-            card2.ResetCard();
-        }
+        card1.ResetCard();
+        card2.ResetCard();
 
 
         numCardClicked = 0;

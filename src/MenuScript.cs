@@ -17,7 +17,7 @@ public class MenuScript : MonoBehaviour {
     static int MENU_PAGE = 0;
     static int MODE_PAGE = 1;
     static int LEVELSELECT_PAGE = 2;
-    int currentPage = 0;
+    int currentPage = MENU_PAGE;
 
     
     [SerializeField] Image SFXImage;
